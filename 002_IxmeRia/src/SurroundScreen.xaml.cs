@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Tuner;
 using System.Windows.Markup;
 
 namespace IxmeRia
@@ -100,7 +99,7 @@ namespace IxmeRia
 		    // Bass changes are sent only while both woofer and surround are on; changes made
 		    // otherwise are dropped, not applied later.
 		    if (ToggleButton_Woofer.IsOn && SurroundToggleButton.IsOn)
-		        Tuner.BoomEngine.SetBassControl((float)e.NewValue);
+		        BoomEngine.SetBassControl((float)e.NewValue);
         }
 
 	    private void SurroundToggleButton_IsOnChanged(object sender, EventArgs e)
