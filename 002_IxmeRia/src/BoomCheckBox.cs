@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace IxmeRia
+{
+    public class BoomCheckBox : CheckBox
+    {
+    }
+}
