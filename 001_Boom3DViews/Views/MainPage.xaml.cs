@@ -9,10 +9,8 @@ using System.Timers;
 using System.Windows.Input;
 using IxmeRia.Properties;
 using System.Diagnostics;
-using Boom3DTrayApp;
 using static IxmeRia.BoomEngine;
 using System.Windows.Threading;
-using WPF_Test;
 using IxmeRia.BoomEngineSDK;
 
 namespace Boom3D.Views
@@ -310,7 +308,7 @@ namespace Boom3D.Views
                     Settings.Default.SurroundHintVisibility = false;
                 }
             }
-            InitEffectAndEqualizer(Settings.Default.Is3DSurroundOn ? Effect.SurroundMusic : Effect.None);
+            InitEffectAndEqualizer(Settings.Default.Is3DSurroundOn ? BoomEngine.Effect.SurroundMusic : BoomEngine.Effect.None);
         }
 
         private void AmbienceButton_IsOnChanged(object sender, EventArgs e)
@@ -325,7 +323,7 @@ namespace Boom3D.Views
                 Settings.Default.IsSpatialOn = Settings.Default.IsNightModeOn = Settings.Default.Is3DSurroundOn = false;
             }
 
-            InitEffectAndEqualizer(Settings.Default.IsFidelityOn ? Effect.BoomRealTone : Effect.None);
+            InitEffectAndEqualizer(Settings.Default.IsFidelityOn ? BoomEngine.Effect.BoomRealTone : BoomEngine.Effect.None);
         }
 
         private void NightButton_IsOnChanged(object sender, EventArgs e)
@@ -334,7 +332,7 @@ namespace Boom3D.Views
             {
                 Settings.Default.IsFidelityOn = Settings.Default.IsSpatialOn = Settings.Default.Is3DSurroundOn = false;
             }
-            InitEffectAndEqualizer(Settings.Default.IsNightModeOn ? Effect.BoomAlways : Effect.None);
+            InitEffectAndEqualizer(Settings.Default.IsNightModeOn ? BoomEngine.Effect.BoomAlways : BoomEngine.Effect.None);
         }
 
         private void SpatialButton_IsOnChanged(object sender, EventArgs e)
@@ -343,7 +341,7 @@ namespace Boom3D.Views
             {
                 Settings.Default.IsFidelityOn = Settings.Default.IsNightModeOn = Settings.Default.Is3DSurroundOn = false;
             }
-            InitEffectAndEqualizer(Settings.Default.IsSpatialOn ? Effect.SurroundWidth : Effect.None);
+            InitEffectAndEqualizer(Settings.Default.IsSpatialOn ? BoomEngine.Effect.SurroundWidth : BoomEngine.Effect.None);
         }
 
         private void PitchButton_IsOnChanged(object sender, EventArgs e)
@@ -541,7 +539,7 @@ namespace Boom3D.Views
         /// </summary>
         private static void DisableBoomEffects()
         {
-            SetEffect(Effect.None);
+            SetEffect(BoomEngine.Effect.None);
             SetEqualizerState(State.Off);
         }
 
@@ -564,7 +562,7 @@ namespace Boom3D.Views
 
         private void FeedbackButton_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start(@"https://www.surveymonkey.com/r/Boom_Windows");
+            Process.Start(new ProcessStartInfo(@"https://www.surveymonkey.com/r/Boom_Windows") { UseShellExecute = true });
         }
 
         #region "---- Output Devices ----"

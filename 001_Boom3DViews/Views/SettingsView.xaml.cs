@@ -166,6 +166,15 @@ namespace Boom3D.Views
             }
         }
 
+        /// <summary>
+        /// The path that the shortcut file points to.
+        /// </summary>
+        private static string GetShortcutTargetFile(string shortcutFilename)
+        {
+            IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)new WshShell().CreateShortcut(shortcutFilename);
+            return shortcut.TargetPath;
+        }
+
         private void HK_LostFocus(object sender, RoutedEventArgs e)
         {
             // Leaving a box reloads stored combinations, which discards anything typed that was

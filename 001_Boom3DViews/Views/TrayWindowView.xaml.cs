@@ -48,6 +48,7 @@ namespace Boom3D.Views
         private void Chrome_Closed(object sender, System.EventArgs e)
         {
             Chrome._Window = new Chrome();
+            Chrome._Window.Closed += Chrome_Closed;
         }
 
         internal static void UpdateDropdownItems()

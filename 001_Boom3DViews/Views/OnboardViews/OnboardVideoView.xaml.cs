@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using IxmeRia;
-using Boom3D.Views.Common;
 
 namespace Boom3D.Views.OnBoardViews
 {
