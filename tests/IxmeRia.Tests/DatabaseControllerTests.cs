@@ -89,14 +89,16 @@ namespace IxmeRia.Tests
         }
 
         [Fact]
-        public void SavingAnExistingNameUpdatesItsValuesWithoutANewRow()
+        public void SavingAnExistingNameUpdatesItsValuesAndMarksItChangedWithoutANewRow()
         {
-            DatabaseController.AddOrUpdatePreset("Mine", 1004, Bands(-3));
+            Row seeded = Load(ShowPresetList).First(row => row.EQIndex > 0);
             int before = Load(ShowPresetList).Count;
 
-            Assert.False(DatabaseController.AddOrUpdatePreset("Mine", 1005, Bands(2)));
+            Assert.False(DatabaseController.AddOrUpdatePreset(seeded.Title, 1005, Bands(2)));
 
             Row updated = Assert.Single(Load(ShowEditedList));
+            Assert.Equal(seeded.Title, updated.Title);
+            Assert.Equal(seeded.EQIndex, updated.EQIndex);
             Assert.Equal(Bands(2), updated.Values);
             Assert.Equal(before, Load(ShowPresetList).Count);
         }
