@@ -91,8 +91,9 @@ namespace IxmeRia.Tests
         [Fact]
         public void SavingAnExistingNameUpdatesItsValuesAndMarksItChangedWithoutANewRow()
         {
-            Row seeded = Load(ShowPresetList).First(row => row.EQIndex > 0);
-            int before = Load(ShowPresetList).Count;
+            List<Row> presets = Load(ShowPresetList);
+            Row seeded = presets.First(row => row.EQIndex > 0);
+            int before = presets.Count;
 
             Assert.False(DatabaseController.AddOrUpdatePreset(seeded.Title, 1005, Bands(2)));
 
