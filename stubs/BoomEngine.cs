@@ -116,7 +116,7 @@ namespace IxmeRia
         }
 
         /// <summary>
-        /// An index out of range is ignored, as while a device list is rebuilt.
+        /// An index out of range is ignored.
         /// </summary>
         public static void SetDefaultOutputDevice(int index)
         {

@@ -70,6 +70,11 @@ namespace Boom3D.Views
             {
                 SetMute(true);
             }
+            else
+            {
+                // Only the icon follows an unmute, so the engine's own report isn't echoed back.
+                volumeButton.ImageUri = Helper.GetVolumeImageByValue(SystemVolumeSlider.Value);
+            }
         }
 
         private void UpdateDeviceList(int index)
@@ -570,7 +575,11 @@ namespace Boom3D.Views
         private void OutputDeviceCB_SelectionChanged(object sender, SelectionChangedEventArgs e)             
         {
             // After a device switch the headphone notice and the current effect are reapplied for
-            // the new output.
+            // the new output. Clearing the list leaves no selection and no device to switch to.
+            if (OutputDevices.SelectedIndex < 0)
+            {
+                return;
+            }
             SetDefaultOutputDevice(OutputDevices.SelectedIndex);
             UpdateOutputType();
             InitEffectAndEqualizer(SelectedEffect);

@@ -19,7 +19,9 @@ namespace Boom3D.Views.OnBoardViews
         {
             InitializeComponent();
 
-            videoTimer = new System.Windows.Threading.DispatcherTimer {Interval = TimeSpan.FromSeconds(1)};
+            // Ticks four times a second so a late tick can't step over a cue's whole second; a cue
+            // that fires again within its second sets the same state again.
+            videoTimer = new System.Windows.Threading.DispatcherTimer {Interval = TimeSpan.FromMilliseconds(250)};
             videoTimer.Tick += VideoTimer_Tick;
 
             VideoPlayer.MediaOpened += VideoPlayer_MediaOpened;
@@ -151,7 +153,7 @@ namespace Boom3D.Views.OnBoardViews
             IxmeRia.Properties.Settings.Default.IsFirstRun = false;
 
             //Remove the onboarding pages from the backstack.
-            Chrome._Frame.RemoveBackEntry();
+            Chrome.RemoveBackStack();
         }
     }
 }
