@@ -39,6 +39,11 @@ namespace IxmeRia
 
         private void IntensitySlider_IsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            if (PARTSelectionRange == null)
+            {
+                return;
+            }
+
             if (!IsEnabled)
             {
                 PARTSelectionRange.Fill = new SolidColorBrush(Color.FromRgb(48, 51, 54));
