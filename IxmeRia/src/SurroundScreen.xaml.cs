@@ -8,7 +8,7 @@ using System.Windows.Markup;
 namespace IxmeRia
 {
 	/// <summary>
-	/// Interaction logic for 3dscreen.xaml
+	/// Interaction logic for SurroundScreen.xaml
 	/// </summary>
 	public partial class SurroundScreen : UserControl, IComponentConnector
     {
