@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using IxmeRia;
 
-namespace Boom3D.Views.OnBoardViews
+namespace Boom3D.Views.OnboardViews
 {
     /// <summary>
     ///     Interaction logic for OnboardVideoView.xaml

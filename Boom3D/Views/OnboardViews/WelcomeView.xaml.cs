@@ -18,7 +18,7 @@ namespace Boom3D.Views.OnboardViews
         {
             // Navigation to the video starts first; the back stack is then removed so the welcome
             // page is not a Back target.
-            Chrome._Frame.Source = new Uri($"/Boom3D;component/Views/OnBoardViews/OnboardVideoView.xaml", UriKind.RelativeOrAbsolute);
+            Chrome._Frame.Source = new Uri("/Boom3D;component/Views/OnboardViews/OnboardVideoView.xaml", UriKind.RelativeOrAbsolute);
             Chrome.RemoveBackStack();
         }
     }
