@@ -53,7 +53,7 @@ namespace IxmeRia
         /// <summary>
         /// Load Data from EQNormalData
         /// </summary>
-        private void LoadData(ListType ListType)
+        private void LoadData(ListType listType)
         {
             if (this.Items.Count > 0)
             {
@@ -65,7 +65,7 @@ namespace IxmeRia
 
             SQLiteDataReader reader = null;
             // Any ListType other than Edited loads the full preset list.
-            switch (ListType)
+            switch (listType)
             {
                 case ListType.Default:
                     // CloseConnection ties the connection to the reader, so closing the reader
@@ -84,7 +84,7 @@ namespace IxmeRia
             {
                 // These casts need non-null columns; a NULL in any of them throws
                 // InvalidCastException. S1 to S31 map to the 31 engine bands.
-                DropDownModel panel = new DropDownModel
+                DropDownModel item = new DropDownModel
                 {
                     Text = (string)reader["Title"],
                     EQType = (string)reader["EQType"],
@@ -130,15 +130,15 @@ namespace IxmeRia
 
                 // Unedited rows with EQIndex above zero take fresh gains from the engine. Edited
                 // rows and index 0 keep their stored values.
-                if (panel.IsChanged == false && panel.EQIndex > 0)
+                if (item.IsChanged == false && item.EQIndex > 0)
                 {
                     // Required because LoadBuiltInPresets appends to this same collection. Without
                     // it the list would hold 62 values: 31 stored plus 31 from the engine.
-                    panel.Values.Clear();
-                    panel.Values = LoadBuiltInPresets(panel).Values;
+                    item.Values.Clear();
+                    item.Values = LoadBuiltInPresets(item).Values;
                 }
 
-                this.Items.Add(panel);
+                this.Items.Add(item);
             }
 
             if (reader != null)
@@ -160,7 +160,7 @@ namespace IxmeRia
 
             for (int i = 0; i < 31; i++)
             {
-                item.Values.Add((double)generatedPresetGains[i]);
+                item.Values.Add(generatedPresetGains[i]);
             }
 
             return item;

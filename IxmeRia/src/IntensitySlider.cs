@@ -10,9 +10,7 @@ namespace IxmeRia
     /// UpdateSliderSelectionRange does nothing.
     /// </summary>
     [TemplatePart(Name = PartSelectionRangeName, Type = typeof(Rectangle))]
-    public class IntensitySlider
-
-        : ExtendedSlider
+    public class IntensitySlider : ExtendedSlider
     {
 
         public const string PartSelectionRangeName = "PART_SelectionRange";

@@ -1,18 +1,16 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using System.Windows.Markup;
 
 namespace IxmeRia
 {
 	/// <summary>
 	/// Interaction logic for SurroundScreen.xaml
 	/// </summary>
-	public partial class SurroundScreen : UserControl, IComponentConnector
+	public partial class SurroundScreen : UserControl
     {
-	    private bool VIEW_TEXT_FLAG;
+	    private bool isHelperTextShown;
 
 		public SurroundScreen()
 		{
@@ -25,7 +23,7 @@ namespace IxmeRia
 	    {
             // Hides the containing Grid rather than this control, so the parent must be a Grid.
             if (this.Parent != null)
-                ((Parent as Grid).Visibility) = Visibility.Hidden;
+                (Parent as Grid).Visibility = Visibility.Hidden;
             DoneClicked?.Invoke(sender, e);
 	    }
 
@@ -43,10 +41,10 @@ namespace IxmeRia
 		public void AnimateHelperText()
         {
             // Runs once per instance; later calls do nothing.
-            if (!VIEW_TEXT_FLAG)
+            if (!isHelperTextShown)
             {
                 VisualStateManager.GoToElementState(ParentGrid, "VisualStateNormal", true);
-                VIEW_TEXT_FLAG = true;
+                isHelperTextShown = true;
             }
 		}
 
