@@ -477,15 +477,13 @@ namespace Boom3D.Views
             {
                 BitmapImage img = new BitmapImage(new Uri("pack://application:,,,/Boom3D;component/Assets/Placeholder_on.png", UriKind.RelativeOrAbsolute));
                 EqDisabledTB.Foreground = new SolidColorBrush(Color.FromRgb(195, 202, 212));
-                ImageBrush imgBrush = new ImageBrush(img) { Stretch = Stretch.None };
-                BackgroundGrid.Background = imgBrush;
+                BackgroundGrid.Background = new ImageBrush(img) { Stretch = Stretch.None };
             }
             else
             {
                 BitmapImage img = new BitmapImage(new Uri("pack://application:,,,/Boom3D;component/Assets/Placeholder_off.png", UriKind.RelativeOrAbsolute));
                 EqDisabledTB.Foreground = new SolidColorBrush(Color.FromRgb(120, 132, 141));
-                ImageBrush imgBrush = new ImageBrush(img) { Stretch = Stretch.None };
-                BackgroundGrid.Background = imgBrush;
+                BackgroundGrid.Background = new ImageBrush(img) { Stretch = Stretch.None };
             }
 
         }
@@ -521,9 +519,9 @@ namespace Boom3D.Views
         /// <summary>
         /// The strength is narrowed to float for the engine.
         /// </summary>
-        private static void UpdateIntensity(double IntensityValue = 0)
+        private static void UpdateIntensity(double intensityValue = 0)
         {
-            SetEffectValue((float)IntensityValue);
+            SetEffectValue((float)intensityValue);
         }
 
         private static void ToggleEqualizerType()
@@ -601,7 +599,7 @@ namespace Boom3D.Views
             // Compares whole percents so a volume pushed from the engine callback doesn't echo
             // back. Engine 0.456 sets the slider to 45.6, and (int)45.6 == (int)(0.456 * 100) ==
             // 45, so SetVolume is skipped.
-            if ((int)(GetVolume() * 100) != (int)(SystemVolumeSlider.Value))
+            if ((int)(GetVolume() * 100) != (int)SystemVolumeSlider.Value)
             {
                 // Maps 0–100 to 0.0–1.0, e.g. 75 becomes 0.75.
                 float value = (float)SystemVolumeSlider.Value / 100;
@@ -609,7 +607,7 @@ namespace Boom3D.Views
                 Settings.Default.SystemVolume = (float)SystemVolumeSlider.Value;
 
                 // The click plays at the level just chosen.
-                mediaPlayer.Volume = (double)value;
+                mediaPlayer.Volume = value;
                 // The click sounds only for user drags and only when audio feedback is enabled.
                 if (IsSound && Settings.Default.IsAudioFeedbackOn && SystemVolumeSlider.IsMouseOver)
                 {

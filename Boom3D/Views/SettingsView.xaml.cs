@@ -47,12 +47,12 @@ namespace Boom3D.Views
         private void UpdateHotkeyUI()
         {
             // Items must hold at least five entries; entry i is shown in HKi.
-            ObservableCollection<HotkeyModel> _Items = new HotkeyViewModel().Items;
-            HK0.Text = _Items[0].Combination;
-            HK1.Text = _Items[1].Combination;
-            HK2.Text = _Items[2].Combination;
-            HK3.Text = _Items[3].Combination;
-            HK4.Text = _Items[4].Combination;
+            ObservableCollection<HotkeyModel> items = new HotkeyViewModel().Items;
+            HK0.Text = items[0].Combination;
+            HK1.Text = items[1].Combination;
+            HK2.Text = items[2].Combination;
+            HK3.Text = items[3].Combination;
+            HK4.Text = items[4].Combination;
         }
 
         /// <summary>
@@ -80,12 +80,12 @@ namespace Boom3D.Views
             }
         }
 
-        private void UpdateKey(HotkeyModel HK)
+        private void UpdateKey(HotkeyModel hotkey)
         {
             // The new combination is registered globally first, then persisted, then the text
             // boxes are reloaded from the stored settings.
-            TrayWindowView._globalHotkeys.Add(new HotkeyModel[] { HK });
-            HotkeyViewModel.Update(HK);
+            TrayWindowView._globalHotkeys.Add(new HotkeyModel[] { hotkey });
+            HotkeyViewModel.Update(hotkey);
             UpdateHotkeyUI();
         }
 
@@ -134,11 +134,11 @@ namespace Boom3D.Views
             WshShell wshShell = new WshShell();
 
             // SpecialFolder.Startup is the current user's startup folder, not the all-users one.
-            string commonStartupFolder = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
+            string startupFolder = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
 
             // The same Boom3D.lnk name is reused, so checking the box again rewrites that shortcut
             // instead of adding another.
-            IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)wshShell.CreateShortcut(commonStartupFolder + @"\Boom3D.lnk");
+            IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)wshShell.CreateShortcut(startupFolder + @"\Boom3D.lnk");
             shortcut.TargetPath = App.ExecutablePath;
             shortcut.WorkingDirectory = App.StartupPath;
             shortcut.Description = "Boom3D Shortcut";

@@ -92,10 +92,9 @@ namespace Boom3D.Views
                 new HotkeyModel(9008, ModifierKeys.Control, Key.Q, Exit),
             });
 
-            HotkeyViewModel hotkeySettings = new HotkeyViewModel();
             // The user hotkeys are registered here; GetActionById depends on TrayWindow, which the
             // constructor has already set.
-            HotkeyList = hotkeySettings.Items;
+            HotkeyList = new HotkeyViewModel().Items;
             AssignHotkeys();
             // The tray popup starts hidden and the main window is shown instead.
             Hide();
@@ -126,11 +125,11 @@ namespace Boom3D.Views
         /// </summary>
         static void AssignHotkeys()
         {
-            foreach (HotkeyModel _hotkey in HotkeyList)
+            foreach (HotkeyModel hotkey in HotkeyList)
             {
                 _globalHotkeys.Add(new HotkeyModel[]
                 {
-                    new HotkeyModel(_hotkey.Id, _hotkey.Modifiers, _hotkey.Key, GetActionById(_hotkey.Id))
+                    new HotkeyModel(hotkey.Id, hotkey.Modifiers, hotkey.Key, GetActionById(hotkey.Id))
                 });
             }
         }
@@ -180,7 +179,7 @@ namespace Boom3D.Views
                     Settings.Default.EqualizerSelectedIndex = 1;
                 }
 
-                HotkeyIndicator hotkeyIndicator = new HotkeyIndicator(Settings.Default.EqualizerSelectedIndex);
+                new HotkeyIndicator(Settings.Default.EqualizerSelectedIndex);
             }
         }
 
@@ -192,7 +191,7 @@ namespace Boom3D.Views
                 // The indicator is shown only while a preset other than index 0 is selected.
                 if (Settings.Default.EqualizerSelectedIndex != 0)
                 {
-                    HotkeyIndicator hotkeIndicator = new HotkeyIndicator(9003);
+                    new HotkeyIndicator(9003);
                 }
             }
         }
@@ -200,7 +199,7 @@ namespace Boom3D.Views
         void BoomAudioToggle()
         {
             Settings.Default.IsBoomAudioOn = !Settings.Default.IsBoomAudioOn;
-            HotkeyIndicator hotkeyIndicator = new HotkeyIndicator(9001);
+            new HotkeyIndicator(9001);
         }
 
         void BoomSurroundToggle()
@@ -209,7 +208,7 @@ namespace Boom3D.Views
             if (Settings.Default.IsBoomAudioOn)
             {
                 Settings.Default.Is3DSurroundOn = !Settings.Default.Is3DSurroundOn;
-                HotkeyIndicator hotkeyIndicator = new HotkeyIndicator(9002);
+                new HotkeyIndicator(9002);
             }
         }
 
